@@ -1,0 +1,9 @@
+namespace Common
+{
+    public class Language
+    {
+        public string Name { get; set; }
+
+        public string Code { get; set; }
+    }
+}

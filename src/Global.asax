@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="OCRReaderMVCWeb.MvcApplication" Language="C#" %>

@@ -1,0 +1,49 @@
+#!/usr/bin/env bash
+# Builds and starts the site as the README says, drives it with curl and prints "N passed, N failed".
+cd "$(dirname "$0")/.."
+SITE=http://127.0.0.1:8080
+LOG=src/OCRReaderMVCWeb.log
+passed=0
+failed=0
+
+check() {
+    local name=$1
+    shift
+    if "$@"; then
+        passed=$((passed + 1)); echo "ok   $name"
+    else
+        failed=$((failed + 1)); echo "FAIL $name"
+    fi
+}
+
+# get URL [curl options]: the body in $body, the status in $status; the log from here on in logged.
+get() {
+    mark=$(wc -l < "$LOG" 2>/dev/null || echo 0)
+    body=$(curl -s -w '\n%{http_code}' "$@")
+    status=${body##*$'\n'}
+    body=${body%$'\n'*}
+}
+has() { for text; do grep -qF -- "$text" <<< "$body" || return 1; done; }
+logged() { tail -n +"$((mark + 1))" "$LOG" | grep -qF -- "$1"; }
+
+if ! ./start.sh; then
+    echo "0 passed, 1 failed"
+    exit 1
+fi
+trap './start.sh stop' EXIT
+
+ocr_page() {
+    get "$SITE/"
+    [ "$status" = 200 ] && has "English (eng)" "Spanish (spa)" "Chinese (chi)" ".png" ".jpg" &&
+        logged "127.0.0.1 : OCR page VIEW request"
+}
+check "the OCR page shows the languages and file types and is logged" ocr_page
+
+web_api() {
+    get "$SITE/api/values"
+    [ "$status" = 404 ] && has "No HTTP resource was found"
+}
+check "a request under /api/ reaches Web API" web_api
+
+echo "$passed passed, $failed failed"
+[ "$failed" = 0 ]
