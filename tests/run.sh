@@ -45,5 +45,23 @@ web_api() {
 }
 check "a request under /api/ reaches Web API" web_api
 
+pages() {
+    local page title
+    while IFS='|' read -r page title; do
+        get "$SITE/$page"
+        [ "$status" = 200 ] && has "<h2>$title</h2>" "$title - OCR Reader" || { echo "  $page"; return 1; }
+    done <<'PAGES'
+Help/English|Help
+Help/Spanish|Ayuda
+Help/Chinese|帮助
+Software|OCR Software
+OpenSource|Open Source
+About|About
+Blog|Blog
+Documentation|API Documentation
+PAGES
+}
+check "the help and information pages answer with their titles in the layout" pages
+
 echo "$passed passed, $failed failed"
 [ "$failed" = 0 ]
