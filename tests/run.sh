@@ -63,5 +63,43 @@ PAGES
 }
 check "the help and information pages answer with their titles in the layout" pages
 
+# contact NAME EMAIL SUBJECT [MESSAGE]: posts the contact form; a missing MESSAGE is left out.
+contact() {
+    mails=$(grep -c "MESSAGE FOLLOWS" run/smtp.log)
+    get "$SITE/Contact" --data-urlencode "ContactName=$1" --data-urlencode "Email=$2" \
+        --data-urlencode "Subject=$3" ${4+--data-urlencode "Message=$4"}
+}
+new_mail() { sleep 1; awk -v n="$mails" '/MESSAGE FOLLOWS/ { c++ } c > n' run/smtp.log; }
+
+contact_sent() {
+    contact "Jane Doe" jane@example.com "Question about OCR" "Hello there, how does it work?"
+    local mail
+    mail=$(new_mail)
+    [ "$status" = 200 ] && has "your message has been sent" 'id="ContactName" name="ContactName" type="text" value=""' &&
+        ! has "Jane Doe" &&
+        for text in "To: contact@localhost" "Subject: Someone contacted you! | Sub: Question about OCR" \
+            "</bold></span>Jane Doe" "jane@example.com" "Hello there, how does it work?"; do
+            grep -qF -- "$text" <<< "$mail" || return 1
+        done
+}
+check "a valid contact request is mailed and the form is emptied" contact_sent
+
+contact_invalid() {
+    contact "Jane Doe" not-an-email "Bad subject @!*"
+    sleep 1
+    [ "$status" = 200 ] && has "Email is invalid" "Subject should only contain letters" "Message is required" &&
+        ! has "your message has been sent" && [ "$(grep -c "MESSAGE FOLLOWS" run/smtp.log)" = "$mails" ]
+}
+check "invalid contact input shows each error and sends nothing" contact_invalid
+
+contact_smtp_down() {
+    kill "$(cat run/smtp.pid)"
+    sleep 1
+    contact "Jane Doe" jane@example.com "Question about OCR" "Hello there, how does it work?"
+    has "<li>Unable to send contact request. Please try again later.</li>" &&
+        logged "Error occurred when processing contact us request" && logged "System.Net.Mail.SmtpException"
+}
+check "a failed send shows the summary error and is logged" contact_smtp_down
+
 echo "$passed passed, $failed failed"
 [ "$failed" = 0 ]
