@@ -63,6 +63,21 @@ PAGES
 }
 check "the help and information pages answer with their titles in the layout" pages
 
+not_found() {
+    get "$SITE/no/such/page" -L
+    [ "$status" = 200 ] && has "<h2>Page not found</h2>" && logged "127.0.0.1 , Some error occurred. Error page requested"
+}
+check "an unknown URL ends on the logged not-found page" not_found
+
+error_filter() {
+    get "$SITE/Contact" --data-urlencode "ContactName=<b>Jane</b>"
+    [ "$status" = 500 ] && has "<h2>Error</h2>" && logged "Error occurred: A potentially dangerous Request.Form value" &&
+        logged "System.Web.HttpRequestValidationException" || return 1
+    get "$SITE/Contact" -H "X-Requested-With: XMLHttpRequest" --data-urlencode "ContactName=<b>Jane</b>"
+    has '"A potentially dangerous Request.Form value' && ! has "<h2>Error</h2>"
+}
+check "an action's exception is logged and shown as the Error view, or as JSON to AJAX" error_filter
+
 # contact NAME EMAIL SUBJECT [MESSAGE]: posts the contact form; a missing MESSAGE is left out.
 contact() {
     mails=$(grep -c "MESSAGE FOLLOWS" run/smtp.log)
