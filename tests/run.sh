@@ -74,7 +74,7 @@ error_filter() {
     [ "$status" = 500 ] && has "<h2>Error</h2>" && logged "Error occurred: A potentially dangerous Request.Form value" &&
         logged "System.Web.HttpRequestValidationException" || return 1
     get "$SITE/Contact" -H "X-Requested-With: XMLHttpRequest" --data-urlencode "ContactName=<b>Jane</b>"
-    has '"A potentially dangerous Request.Form value' && ! has "<h2>Error</h2>"
+    [ "$status" = 500 ] && has '"A potentially dangerous Request.Form value' && ! has "<h2>Error</h2>"
 }
 check "an action's exception is logged and shown as the Error view, or as JSON to AJAX" error_filter
 

@@ -149,7 +149,12 @@ namespace OCRReaderMVCWeb.Controllers
                     // With no toEmail set, the mail goes back to the sending account.
                     message.To.Add(new MailAddress(string.IsNullOrEmpty(toEmailId) ? fromEmailId : toEmailId));
                     message.Subject = "Someone contacted you! | Sub: " + contactViewModel.Subject;
-                    smtp.Send(message);
+                    // Disposing both closes the connection and releases the message, sent or not.
+                    using (smtp)
+                    using (message)
+                    {
+                        smtp.Send(message);
+                    }
 
 
                     // Clearing the state empties the form after a successful send.

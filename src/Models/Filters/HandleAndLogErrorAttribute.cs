@@ -35,9 +35,11 @@ namespace OCRReaderMVCWeb.Models.Filters
                 };
 
                 filterContext.ExceptionHandled = true;
-                // Clears anything already written so only the JSON result goes out.
+                // Clears anything already written so only the JSON result goes out, with the error
+                // status rather than a success.
                 filterContext.HttpContext.Response.Clear();
-                
+                filterContext.HttpContext.Response.StatusCode = 500;
+                filterContext.HttpContext.Response.TrySkipIisCustomErrors = true;
             }
             else
             {
